@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class ShopButton : MonoBehaviour
+{
+    Animator anim;
+    public GameObject shopMenu;
+    public GameObject caveText;
+    Animator animCave;
+    public GameObject labyrinthText;
+    Animator animLabyrinth;
+    Animator animLevel;
+    public Points points;
+
+    void Awake()
+    {
+        anim = GetComponent<Animator>();
+        animCave = caveText.GetComponent<Animator>();
+        animLabyrinth = labyrinthText.GetComponent<Animator>();
+        // animLevel drives the shop panel despite its name; all three assigned objects need an
+        // Animator, or ShopMenu and Back throw.
+        animLevel = shopMenu.GetComponent<Animator>();
+    }
+
+    public void ShopMenu()
+    {
+        anim.SetTrigger("Shrink");
+        animCave.SetTrigger("Reverse");
+        animLabyrinth.SetTrigger("Reverse");
+        animLevel.SetTrigger("LevelMenuTrigger");
+    }
+
+    public void Back()
+    {
+        // The point total is refreshed before the menu slides back, so the current total is shown.
+        points.DisplayPoints();
+        anim.SetTrigger("StartMenu");
+        animCave.SetTrigger("AppNameTrigger");
+        animLabyrinth.SetTrigger("AppName1");
+        animLevel.SetTrigger("Reverse");
+        animLevel.SetBool("Reset", true);
+    }
+}
