@@ -64,9 +64,9 @@ public class ShopMenu : MonoBehaviour
 
             int points = PlayerPrefs.GetInt("Points");
 
-            // Strictly greater, so holding exactly the price fails. With 100 points, a price of
-            // 100 is refused and a price of 99 leaves 1.
-            if (points > amount)
+            // Holding exactly the price is enough. With 100 points, a price of 100 leaves 0 and a
+            // price of 101 is refused.
+            if (points >= amount)
             {
                 points -= amount;
                 notifyText.color = new Color(1f, 0.89f, 0f, 1f);
