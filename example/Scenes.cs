@@ -57,13 +57,6 @@ public static class Scenes
         return go;
     }
 
-    static Text Label(string name, GameObject parent, string text = "")
-    {
-        Text label = Make<Text>(name, parent);
-        label.text = text;
-        return label;
-    }
-
     static Collider Box(string name, float x, float z, float width, float depth, bool trigger, string tag = "Untagged", GameObject parent = null)
     {
         Collider box = Make<Collider>(name, parent);
@@ -89,22 +82,20 @@ public static class Scenes
 
     static void Main()
     {
-        GameObject canvas = Make("Canvas");
-        canvas.AddComponent<Canvas>();
-        AudioManager audio = Audio(canvas);
+        AudioManager audio = Audio(null);
 
-        Image background = Make<Image>("Background", canvas);
+        Image background = Make<Image>("Background");
         background.gameObject.AddComponent<BGFader>().img1 = background;
-        Points points = Label("Points", canvas).gameObject.AddComponent<Points>();
+        Points points = Make<Text>("Points").gameObject.AddComponent<Points>();
 
-        GameObject menu = Make("Menu", canvas);
+        GameObject menu = Make("Menu");
         MainSceneAnimator intro = menu.AddComponent<MainSceneAnimator>();
         intro.menu = menu.AddComponent<Animator>();
-        intro.appName = Make<Animator>("AppName", canvas);
-        intro.appName1 = Make<Animator>("AppName1", canvas);
-        intro.fireSupport = Make<Animator>("FireSupport", canvas);
+        intro.appName = Make<Animator>("AppName");
+        intro.appName1 = Make<Animator>("AppName1");
+        intro.fireSupport = Make<Animator>("FireSupport");
 
-        GameObject levels = Make("LevelMenu", canvas);
+        GameObject levels = Make("LevelMenu");
         levels.AddComponent<Animator>();
         LevelMenu levelMenu = levels.AddComponent<LevelMenu>();
         levelMenu.star = new Sprite("Star");
@@ -124,7 +115,7 @@ public static class Scenes
         Button("levels", menu, audio, levelSelect.LevelMenu);
         Button("levels-back", levels, audio, levelSelect.Back);
 
-        GameObject shop = Make("Shop", canvas);
+        GameObject shop = Make("Shop");
         shop.AddComponent<Animator>();
         ShopMenu shopMenu = shop.AddComponent<ShopMenu>();
         shopMenu.notificationAni = Make<Animator>("Notification", shop);
@@ -153,7 +144,7 @@ public static class Scenes
 
     static void LoadingScreen()
     {
-        Slider progress = Make<Slider>("Progress", Make("Canvas"));
+        Slider progress = Make<Slider>("Progress");
         progress.gameObject.AddComponent<LoadLevel>().progress = progress;
     }
 
@@ -210,11 +201,11 @@ public static class Scenes
         Canvas canvas = hud.AddComponent<Canvas>();
         Animator hudAnimator = hud.AddComponent<Animator>();
         AudioManager audio = Audio(hud);
-        Text display = Label("Display", hud);
+        Text display = Make<Text>("Display", hud);
         intro.display = display;
         intro.viewChangePanel = Make<Image>("ViewChange", hud);
         intro.viewChangePanel.color = new Color(0f, 0f, 0f, 0f);
-        Timer timer = Label("Timer", hud).gameObject.AddComponent<Timer>();
+        Timer timer = Make<Text>("Timer", hud).gameObject.AddComponent<Timer>();
         timer.rotateCamera = intro;
         movement.displayText = display;
         movement.rotateCamera = intro;
@@ -226,18 +217,18 @@ public static class Scenes
         ScoreManager score = Make<ScoreManager>("ScoreManager");
         GameObject panel = Make("ScorePanel", hud);
         score.timer = timer;
-        score.scoreText = Label("Score", panel);
-        score.dashText = Label("Dash", panel);
-        score.timerText = Label("TimerLine", panel);
-        score.timerScoreText = Label("TimerScore", panel);
-        score.firstTimeText = Label("FirstTimeLine", panel);
-        score.firstTimeScoreText = Label("FirstTimeScore", panel);
-        score.specialBallText = Label("SpecialBallLine", panel);
-        score.specialBallScoreText = Label("SpecialBallScore", panel);
-        score.coinText = Label("CoinLine", panel);
-        score.coinScoreText = Label("CoinScore", panel);
-        score.smallDashText = Label("SmallDash", panel);
-        score.totalScoreText = Label("TotalScore", panel);
+        score.scoreText = Make<Text>("Score", panel);
+        score.dashText = Make<Text>("Dash", panel);
+        score.timerText = Make<Text>("TimerLine", panel);
+        score.timerScoreText = Make<Text>("TimerScore", panel);
+        score.firstTimeText = Make<Text>("FirstTimeLine", panel);
+        score.firstTimeScoreText = Make<Text>("FirstTimeScore", panel);
+        score.specialBallText = Make<Text>("SpecialBallLine", panel);
+        score.specialBallScoreText = Make<Text>("SpecialBallScore", panel);
+        score.coinText = Make<Text>("CoinLine", panel);
+        score.coinScoreText = Make<Text>("CoinScore", panel);
+        score.smallDashText = Make<Text>("SmallDash", panel);
+        score.totalScoreText = Make<Text>("TotalScore", panel);
         GameObject[] stars = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
