@@ -70,13 +70,13 @@ public static class Scenes
     /// <summary>
     /// Source 0 is the music and source 1 the click sound.
     /// </summary>
-    static AudioManager Audio(GameObject canvas)
+    static AudioManager Audio(GameObject parent)
     {
         AudioManager audio = Make<AudioManager>("AudioManager");
         Sound(audio.gameObject, "Music");
         Sound(audio.gameObject, "Click");
-        audio.musicButton = Button("music", canvas, audio, audio.Music).GetComponent<Image>();
-        audio.soundButton = Button("sound", canvas, audio, audio.Sound).GetComponent<Image>();
+        audio.musicButton = Button("music", parent, audio, audio.Music).GetComponent<Image>();
+        audio.soundButton = Button("sound", parent, audio, audio.Sound).GetComponent<Image>();
         return audio;
     }
 

@@ -124,7 +124,7 @@ namespace UnityEngine
                 methods[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             try
             {
-                method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : args);
+                method?.Invoke(behaviour, args.Length == 0 ? null : args);
             }
             catch (TargetInvocationException e)
             {
@@ -301,18 +301,23 @@ namespace UnityEngine
                     Send(behaviour, "OnTriggerEnter", other);
         }
 
-        static bool Overlap(Collider a, Collider b)
+        /// <summary>
+        /// True when the two boxes overlap seen from above.
+        /// </summary>
+        static bool Across(Collider a, Collider b)
         {
             Vector3 d = a.transform.position - b.transform.position;
-            return Math.Abs(d.x) < (a.size.x + b.size.x) / 2f && Math.Abs(d.y) < (a.size.y + b.size.y) / 2f
-                && Math.Abs(d.z) < (a.size.z + b.size.z) / 2f;
+            return Math.Abs(d.x) < (a.size.x + b.size.x) / 2f && Math.Abs(d.z) < (a.size.z + b.size.z) / 2f;
+        }
+
+        static bool Overlap(Collider a, Collider b)
+        {
+            return Across(a, b) && Math.Abs(a.transform.position.y - b.transform.position.y) < (a.size.y + b.size.y) / 2f;
         }
 
         static bool RestsOn(Collider a, Collider b)
         {
-            Vector3 d = a.transform.position - b.transform.position;
-            return Math.Abs(d.y - (a.size.y + b.size.y) / 2f) < 0.01f && Math.Abs(d.x) < (a.size.x + b.size.x) / 2f
-                && Math.Abs(d.z) < (a.size.z + b.size.z) / 2f;
+            return Across(a, b) && Math.Abs(a.transform.position.y - b.transform.position.y - (a.size.y + b.size.y) / 2f) < 0.01f;
         }
 
         /// <summary>
