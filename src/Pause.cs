@@ -34,6 +34,7 @@ public class Pause : MonoBehaviour {
 	
 		displayText.text = string.Empty;
 
+		CancelInvoke ();											//a pause still pending must not stop time after resume
 		Time.timeScale = 1f;
 	}
 }

@@ -39,9 +39,8 @@ public class ScoreManager : MonoBehaviour {
         // missing key reads as 0.
         highestLevel = PlayerPrefs.GetInt("HighestLevel");                      //get highest level the user has completed
 
-        // For example, with HighestLevel at 5 the bonus applies to levels up to 6. Level 2 always
-        // gets it.
-        if (curLevel - 1 <= highestLevel || curLevel == 2)                      //check if he has played the level first time
+        // Only a level with no stars saved has never been finished, so a replay gets no bonus.
+        if (prevStars == 0)                                                     //check if he has played the level first time
         {
             firstTime = true;                                                   //if he has, enable firsttime bonus
             firstTimeScore = 5000;                                              //add score

@@ -238,6 +238,9 @@ public class GameTests
     [Fact]
     public void ScoreGivesOneStarWithoutBonusesAndThreeWithTheBallBonus()
     {
+        // A replay of a level already finished gets no first-time bonus.
+        PlayerPrefs.SetInt("3", 1);
+        PlayerPrefs.SetInt("HighestLevel", 4);
         Play("tap levels", "tap level2", "wait 14", "tilt 0.3 1", "wait 10");
         Assert.Contains("FirstTimeScore: \"0\"", screen);
         Assert.Contains("TotalScore: \"7450\"", screen);
@@ -261,7 +264,7 @@ public class GameTests
         Play(toLevel);
         Play("tilt 0 1", "wait 10");
         Assert.DoesNotContain("CoinLine:", screen);
-        Assert.Contains("TotalScore: \"22450\"", screen);
+        Assert.Contains("TotalScore: \"17450\"", screen);
         Assert.DoesNotContain("ScoreStar3:", screen);
         Assert.Equal(3, PlayerPrefs.GetInt("2"));
     }
@@ -295,6 +298,9 @@ public class GameTests
         Assert.Contains("HUD: anim PauseReverse", screen);
         Assert.Contains("Ball:", screen);
         Assert.DoesNotContain("Game Paused", screen);
+        Assert.Equal(1f, Time.timeScale);
+        // A resume within the 2 s before time stops keeps the game running.
+        Play("tap pause", "wait 1", "tap resume", "wait 2");
         Assert.Equal(1f, Time.timeScale);
     }
 
