@@ -10,7 +10,7 @@ using System.Collections;
 public class ScoreManager : MonoBehaviour {
 
     bool firstTime, specialBall;
-    int highestLevel, curLevel;
+    int curLevel;
     int totalTime, totalScore, timerScore, firstTimeScore, specialBallScore, coinScore;
     int totalCoins, noOfDash, temp;
     int curStars, prevStars;
@@ -34,10 +34,6 @@ public class ScoreManager : MonoBehaviour {
         {
             prevStars = PlayerPrefs.GetInt("" + curLevel);
         }
-
-        // This is read at Start, before PlayerMovement writes the new value on finishing. A
-        // missing key reads as 0.
-        highestLevel = PlayerPrefs.GetInt("HighestLevel");                      //get highest level the user has completed
 
         // Only a level with no stars saved has never been finished, so a replay gets no bonus.
         if (prevStars == 0)                                                     //check if he has played the level first time
