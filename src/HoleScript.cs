@@ -1,4 +1,4 @@
-                                                                                                        using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Sits on the ball. It reads PlayerMovement from its own object and reacts to colliders tagged
