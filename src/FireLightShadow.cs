@@ -21,19 +21,18 @@ public class FireLightShadow : MonoBehaviour {
 	/// Intensity moves by 0.025 per frame between IntensityRangeA and IntensityRangeB, so A must be
 	/// below B. With 1 and 2, each direction takes 40 frames.
 	/// </summary>
-	void Update (){ {
+	void Update () {
 
-			if (reverse) {
-				tempA += 0.025f;							//increase initial value from end value					
-				if (tempA >= tempB)
-					reverse = false;						//switch direction
-			} else {
-				tempA -= 0.025f;							//decrese intial value from end value
-				if (tempA <= start)							// or start value
-					reverse = true;							//switch direction when crossed
-			}
-
-			fireLight.intensity = tempA;					//assign tempA to intensity of light
+		if (reverse) {
+			tempA += 0.025f;							//increase initial value from end value					
+			if (tempA >= tempB)
+				reverse = false;						//switch direction
+		} else {
+			tempA -= 0.025f;							//decrese intial value from end value
+			if (tempA <= start)							// or start value
+				reverse = true;							//switch direction when crossed
 		}
+
+		fireLight.intensity = tempA;					//assign tempA to intensity of light
 	}
 }
