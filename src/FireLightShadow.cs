@@ -3,7 +3,7 @@ using UnityEngine;
 public class FireLightShadow : MonoBehaviour {
 
 	public float IntensityRangeA, IntensityRangeB;			//range of intensity to be played between for the fire effect
-	float tempA, tempB, start;								//start is the start range, the rest are variables
+	float intensity, end, start;							//the current intensity and the range it moves in
 	bool reverse;											//to notify when a direction change is required
 
 	Light fireLight;										//the light encircling the player 
@@ -11,8 +11,8 @@ public class FireLightShadow : MonoBehaviour {
 	void Start () {
 		
 		start = IntensityRangeA;							//assign all variable to the start state
-		tempA = IntensityRangeA;
-		tempB = IntensityRangeB;
+		intensity = IntensityRangeA;
+		end = IntensityRangeB;
 		reverse = false;
 		fireLight = GetComponent<Light> ();					//get the light component into fireLight
 	}
@@ -24,15 +24,15 @@ public class FireLightShadow : MonoBehaviour {
 	void Update () {
 
 		if (reverse) {
-			tempA += 0.025f;							//increase initial value from end value					
-			if (tempA >= tempB)
+			intensity += 0.025f;							//increase initial value from end value					
+			if (intensity >= end)
 				reverse = false;						//switch direction
 		} else {
-			tempA -= 0.025f;							//decrese intial value from end value
-			if (tempA <= start)							// or start value
+			intensity -= 0.025f;							//decrese intial value from end value
+			if (intensity <= start)							// or start value
 				reverse = true;							//switch direction when crossed
 		}
 
-		fireLight.intensity = tempA;					//assign tempA to intensity of light
+		fireLight.intensity = intensity;					//assign the current intensity to the light
 	}
 }
