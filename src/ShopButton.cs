@@ -8,7 +8,7 @@ public class ShopButton : MonoBehaviour
     Animator animCave;
     public GameObject labyrinthText;
     Animator animLabyrinth;
-    Animator animLevel;
+    Animator animShop;
     public Points points;
 
     void Awake()
@@ -16,9 +16,8 @@ public class ShopButton : MonoBehaviour
         anim = GetComponent<Animator>();
         animCave = caveText.GetComponent<Animator>();
         animLabyrinth = labyrinthText.GetComponent<Animator>();
-        // animLevel drives the shop panel despite its name; all three assigned objects need an
-        // Animator, or ShopMenu and Back throw.
-        animLevel = shopMenu.GetComponent<Animator>();
+        // All three assigned objects need an Animator, or ShopMenu and Back throw.
+        animShop = shopMenu.GetComponent<Animator>();
     }
 
     public void ShopMenu()
@@ -26,7 +25,7 @@ public class ShopButton : MonoBehaviour
         anim.SetTrigger("Shrink");
         animCave.SetTrigger("Reverse");
         animLabyrinth.SetTrigger("Reverse");
-        animLevel.SetTrigger("LevelMenuTrigger");
+        animShop.SetTrigger("LevelMenuTrigger");
     }
 
     public void Back()
@@ -36,7 +35,7 @@ public class ShopButton : MonoBehaviour
         anim.SetTrigger("StartMenu");
         animCave.SetTrigger("AppNameTrigger");
         animLabyrinth.SetTrigger("AppName1");
-        animLevel.SetTrigger("Reverse");
-        animLevel.SetBool("Reset", true);
+        animShop.SetTrigger("Reverse");
+        animShop.SetBool("Reset", true);
     }
 }
