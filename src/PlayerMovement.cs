@@ -73,10 +73,10 @@ public class PlayerMovement : MonoBehaviour
         float moveHorizontal = Input.acceleration.x;                            //getting aceleration  to determine direction of movement
         float moveVertical = Input.acceleration.y;                              //the accelerometers are always active
 
-        Vector3 mouseMovement = new Vector3(moveHorizontal, 0f, moveVertical);  //set movement direction
+        Vector3 movement = new Vector3(moveHorizontal, 0f, moveVertical);       //set movement direction
 
         // Inside FixedUpdate, Time.deltaTime is the fixed step. With speed 10, tilt 0.5 and a 0.02
         // s step, the force is 10 × 0.5 × 0.02 × 100 = 10.
-        rb.AddForce(speed * mouseMovement * Time.deltaTime * 100);              //assign x and y Value added to w make forcee
+        rb.AddForce(speed * movement * Time.deltaTime * 100);                   //assign x and y Value added to w make forcee
     }
 }
