@@ -26,8 +26,7 @@ public class FinishScript : MonoBehaviour {
             // This is set first so that HoleScript and Explosion ignore the ball from here on.
             playerMovement.playerWin = true;
 
-            int i = 0;                                  //play the celebration effect
-            for (i = 0; i < ps.Length; i++)				//play all particle systems
+            for (int i = 0; i < ps.Length; i++)			//play all particle systems for the celebration effect
 		        ps[i].Play();
 
             PlayerMovement.isfinished = true;			//notify playerMovement about finish
