@@ -5,14 +5,14 @@ public class BGFader : MonoBehaviour
 {
     public Image img1;
 
-    private float alpha1;
+    private float alpha;
     private bool reverse;
 
     void Start ()
     {
         // GetComponent on an Image returns that same Image.
         img1 = img1.GetComponent<Image>();									//getting image into variable
-        alpha1 = 1f;														//assigning alpha value
+        alpha = 1f;														//assigning alpha value
         reverse = false;
     }
 
@@ -23,20 +23,19 @@ public class BGFader : MonoBehaviour
     void Update ()															//used in non physics updation, graphics
     {
         if (reverse) {
-            alpha1 += 0.0025f;												//if reverse = true, increase alpha until it is 1
-            if (alpha1 >= 1.0f)
+            alpha += 0.0025f;												//if reverse = true, increase alpha until it is 1
+            if (alpha >= 1.0f)
             {
                 reverse = false;
             }
         } else {															//else decrease alpha until it is 0 and then increase again
-            alpha1 -= 0.0025f;
-            if (alpha1 <= 0.0f)
+            alpha -= 0.0025f;
+            if (alpha <= 0.0f)
             {
                 reverse = true;
             }
         }
 
-        Color color1 = new Color(img1.color.r, img1.color.g, img1.color.b, alpha1);    //set the color alpha to new color and set it to the image
-        img1.color = color1;
+        img1.color = new Color(img1.color.r, img1.color.g, img1.color.b, alpha);    //set the color alpha to new color and set it to the image
     }
 }
