@@ -12,7 +12,7 @@ public class ScoreManager : MonoBehaviour {
     bool firstTime, specialBall;
     int curLevel;
     int totalTime, totalScore, timerScore, firstTimeScore, specialBallScore, coinScore;
-    int totalCoins, noOfDash, temp;
+    int totalCoins, noOfDash, dashCount;
     int curStars, prevStars;
 
     public Timer timer;
@@ -108,8 +108,7 @@ public class ScoreManager : MonoBehaviour {
 
         if (PlayerPrefs.HasKey("Points"))                                       //get old no. of points from ppref, if it exists
         {
-            int temp = PlayerPrefs.GetInt("Points");
-            PlayerPrefs.SetInt("Points", temp + totalScore);                    //add old score to total score and save the new value
+            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points") + totalScore);  //add old score to total score and save the new value
         }
         else                                                                    //if it does not,
             PlayerPrefs.SetInt("Points", totalScore);                           //save score as ppref
@@ -162,7 +161,7 @@ public class ScoreManager : MonoBehaviour {
     IEnumerator Star(float delay)
     {
         yield return new WaitForSeconds(delay);
-        // Dash finishes its 11 ticks at 3.65 s, well before this starts, so the shared temp
+        // Dash finishes its 11 ticks at 3.65 s, well before this starts, so the shared
         // counter is never used by both loops at once.
         InvokeRepeating("SmallDash", 0.15f, 0.15f);                                                     //display score text with dash effect
         StartCoroutine(DisplayStar());                                                                  //display stars and total score
@@ -210,19 +209,19 @@ public class ScoreManager : MonoBehaviour {
     void ScoreText()                                            //start the animation of dashes
     {
         scoreText.text = "SCORE";
-        temp = 0;
+        dashCount = 0;
         InvokeRepeating("Dash", 0.15f, 0.15f);
     }
 
     void Dash()                                                 //dash effect for the score title displayed after delay
     {
-        temp++;                                                 //use a temporary count and match up to noofdash variable
-        // After 11 ticks temp equals noOfDash. CancelInvoke with no name stops every pending
+        dashCount++;                                            //use a temporary count and match up to noofdash variable
+        // After 11 ticks dashCount equals noOfDash. CancelInvoke with no name stops every pending
         // Invoke on this component, including the other dash loop.
-        if (temp == noOfDash)                                   //if true, equal, invoke canceled
+        if (dashCount == noOfDash)                              //if true, equal, invoke canceled
         {
             CancelInvoke();
-            temp = 0;
+            dashCount = 0;
         }
 
         dashText.text = dashText.text + "-";                    //concatenate dash to text, effect immediate but it appears delayed because 2 dashes
@@ -230,11 +229,11 @@ public class ScoreManager : MonoBehaviour {
 
     void SmallDash()
     {
-        temp++;
-        if (temp == noOfDash)
+        dashCount++;
+        if (dashCount == noOfDash)
         {
             CancelInvoke();
-            temp = 0;
+            dashCount = 0;
         }
 
         smallDashText.text = smallDashText.text + "-";          //same as above
