@@ -8,7 +8,7 @@ public class PlayerMovement : MonoBehaviour
     public bool canPlay;                        //to freeze game in the beginning
 
     Rigidbody rb;                           //rigidbody of the player
-    int count, curScene;                    //temporary int for gameof message and current scene count
+    int curScene;                           //current scene count
 
     PlayerAudioManager playerAudioManager;  //playeraudiomanager object to disable and enable audio on win
 
