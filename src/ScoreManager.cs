@@ -53,33 +53,33 @@ public class ScoreManager : MonoBehaviour {
     {
         // A missing key reads as 0, which gives the 5000 bonus. Ball 6 gets no bonus. Values
         // outside 0 to 6 set specialBall but leave the bonus at 0.
-        int i = PlayerPrefs.GetInt("CurrentBall");                              //get current ball from playerprefs
+        int currentBall = PlayerPrefs.GetInt("CurrentBall");                    //get current ball from playerprefs
 
-        if (i != 6)                                                             //if not normal ball, special ball is true and add ball bonus
+        if (currentBall != 6)                                                   //if not normal ball, special ball is true and add ball bonus
         {
             specialBall = true;
 
-            if (i == 0)
+            if (currentBall == 0)
             {
                 specialBallScore = 5000;
             }
-            else if (i == 1)
+            else if (currentBall == 1)
             {
                 specialBallScore = 7500;
             }
-            else if (i == 2)
+            else if (currentBall == 2)
             {
                 specialBallScore = 10000;
             }
-            else if (i == 3)
+            else if (currentBall == 3)
             {
                 specialBallScore = 12500;
             }
-            else if (i == 4)
+            else if (currentBall == 4)
             {
                 specialBallScore = 15000;
             }
-            else if (i == 5)
+            else if (currentBall == 5)
             {
                 specialBallScore = 30000;
             }
