@@ -7,12 +7,12 @@ using UnityEngine;
 public class PlayerAudioManager : MonoBehaviour {
 
 	AudioSource[] audioSource;
-	Rigidbody rB;
+	Rigidbody rb;
 	public int soundToBeLoaded;
 
 	void Awake () {
 		audioSource = GetComponents<AudioSource> ();
-		rB = GetComponent<Rigidbody> ();
+		rb = GetComponent<Rigidbody> ();
 
 		soundToBeLoaded = PlayerPrefs.GetInt ("Sound");
 
@@ -22,7 +22,7 @@ public class PlayerAudioManager : MonoBehaviour {
 
 	void Update (){
 		// The roll sound plays only above speed 2 and only while sound is on.
-		if (rB.velocity.magnitude > 2f && soundToBeLoaded == 1)					//roll sound will play when the Rigidbody velocity is greater than 2
+		if (rb.velocity.magnitude > 2f && soundToBeLoaded == 1)					//roll sound will play when the Rigidbody velocity is greater than 2
 			audioSource [0].enabled = true;
 		else 
 			audioSource [0].enabled = false;
