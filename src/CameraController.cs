@@ -19,7 +19,7 @@ public class CameraController : MonoBehaviour {
 		// Following stops once the target drops below -1, the same height PlayerMovement treats as
 		// game over.
 		if (target.position.y >= -1f) {
-		transform.position = Vector3.Lerp (transform.position, targetCamPos, smoothing * Time.deltaTime);						
-	}																		//interpolate between current and required position to create smoothing
-}
+			transform.position = Vector3.Lerp (transform.position, targetCamPos, smoothing * Time.deltaTime);						
+		}																	//interpolate between current and required position to create smoothing
+	}
 }
